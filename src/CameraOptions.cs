@@ -1,0 +1,8 @@
+namespace BOOSTER
+{
+    public enum CameraOptions
+    {
+        Rear,
+        Front
+    }
+}

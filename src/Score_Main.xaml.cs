@@ -1,0 +1,91 @@
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using BOOSTER.Views;
+#pragma warning disable CS0114
+
+using System.Runtime.CompilerServices;
+using Xamarin.Essentials;
+using BOOSTER.Data;
+
+namespace BOOSTER
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Score_Main : ContentPage
+    {
+        public string User { get; set; }
+        public NetworkAccess CurrentNetworkStatus { get; set; }
+
+        /// <summary>
+        /// Username must be non-null: the constructor upper-cases it for the header label, and the
+        /// original casing is kept in User for the pages opened from here.
+        /// </summary>
+        public Score_Main(string Username, NetworkAccess currentNetworkStatus)
+        {
+            InitializeComponent();
+            User = Username;
+            UserId.Text = User.ToUpper();
+            this.CurrentNetworkStatus = currentNetworkStatus;
+        }
+
+        private void ScoreCard_OnClicked(object sender, EventArgs e)
+        {
+            // The user name and the network status received at construction are handed on
+            // unchanged, so pages opened from here see the state as it was when this page was
+            // built.
+            Navigation.PushModalAsync(new ScoreCard(User, CurrentNetworkStatus));
+        }
+
+        private void ScoreTarget_OnClicked(object sender, EventArgs e)
+        {
+            Navigation.PushModalAsync(new ScoreTarget());
+        }
+
+        private void ScoreView_OnClicked(object sender, EventArgs e)
+        {
+            Navigation.PushModalAsync(new ScoreView(User, CurrentNetworkStatus));
+        }
+
+        private void ScoreGroups_OnClicked(object sender, EventArgs e)
+        {
+            Navigation.PushModalAsync(new ScoreGroups());
+        }
+        private void ScoreExport_OnClicked(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// The picker has no text of its own; the gear button makes it visible and focuses it so
+        /// its option list opens.
+        /// </summary>
+        private void OptionButton_Clicked(object sender, EventArgs e)
+        {
+            picker.IsEnabled = true;
+            picker.IsVisible = true;
+            picker.Focus();
+        }
+
+        private void OnPickerSelectedIndexChanged(object sender, EventArgs e)
+        {
+            var picker = (Picker)sender;
+            int selectedIndex = picker.SelectedIndex;
+
+            // Index order must match the order of PickerOptions.Options: 0 opens the home page, 1
+            // password change, 2 the login page. Other values, including -1 for no selection, do
+            // nothing.
+            if (selectedIndex == 0)
+            {
+                Navigation.PushModalAsync(new Home(User, CurrentNetworkStatus));
+            }
+            if (selectedIndex == 1)
+            {
+                Navigation.PushModalAsync(new ChangePassword(User, CurrentNetworkStatus));
+            }
+            if (selectedIndex == 2)
+            {
+                Navigation.PushModalAsync(new LoginView(CurrentNetworkStatus));
+            }
+        }
+    }
+}

@@ -2,7 +2,6 @@ using System;
 using OxyPlot;
 using OxyPlot.Series;
 using StreamImageSource = Xamarin.Forms.StreamImageSource;
-using BOOSTER.CustomCode;
 using OxyPlot.Annotations;
 using OxyPlot.Axes;
 using Xamarin.Forms;

@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BOOSTER.Model;
+using BOOSTER.Models;
 
 namespace BOOSTER
 {

@@ -36,7 +36,7 @@ namespace BOOSTER.Views
 
         private void FormButton_OnClicked(object sender, EventArgs e)
         {
-            Navigation.PushModalAsync(new FormDraw());
+            Navigation.PushModalAsync(new FormDrawVert());
         }
 
         private void HeartRateButton_OnClicked(object sender, EventArgs e)

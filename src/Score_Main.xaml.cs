@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -8,6 +11,7 @@ using BOOSTER.Views;
 using System.Runtime.CompilerServices;
 using Xamarin.Essentials;
 using BOOSTER.Data;
+using BOOSTER.Models;
 
 namespace BOOSTER
 {
@@ -51,8 +55,39 @@ namespace BOOSTER
         {
             Navigation.PushModalAsync(new ScoreGroups());
         }
-        private void ScoreExport_OnClicked(object sender, EventArgs e)
+        /// <summary>
+        /// Writes the user's sessions, from the store that View Scores reads, to
+        /// user_scores.csv beside the local database: a line a session, its date and then its ten
+        /// ends, each end's numbers joined with commas, the fields separated by ';'.
+        /// </summary>
+        private async void ScoreExport_OnClicked(object sender, EventArgs e)
         {
+            var lines = new List<string>();
+            if (CurrentNetworkStatus == NetworkAccess.Internet)
+            {
+                foreach (Scores session in await FirebaseHelper.GetAllScores(User))
+                {
+                    var ends = new[] { session.End1, session.End2, session.End3, session.End4, session.End5, session.End6, session.End7, session.End8, session.End9, session.End10 };
+                    lines.Add(session.DTime + ";" + string.Join(";", ends.Select(end => string.Join(",", end))));
+                }
+            }
+            else
+            {
+                foreach (SQLScores session in await SQLHelper.GetAllScores(User))
+                {
+                    lines.Add(string.Join(";", session.DTime, session.end1, session.end2, session.end3, session.end4, session.end5, session.end6, session.end7, session.end8, session.end9, session.end10));
+                }
+            }
+
+            if (lines.Count == 0)
+            {
+                await DisplayAlert("Export", "There are no scores to export", "OK");
+                return;
+            }
+            string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            string filePath = PCLStorage.PortablePath.Combine(folderPath, User + "_scores.csv");
+            File.WriteAllLines(filePath, lines);
+            await DisplayAlert("Export", lines.Count + " sessions exported to " + filePath, "OK");
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace Firebase.Database.Query
 
         public Task<FirebaseObject<T>> PostAsync<T>(T obj)
         {
-            var key = DateTime.UtcNow.Ticks.ToString("x16") + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var key = Guid.NewGuid().ToString("N");
             client.Use(root => Node(root, true)[key] = JToken.FromObject(obj), true);
             return Task.FromResult(new FirebaseObject<T>(key, obj));
         }

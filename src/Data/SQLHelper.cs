@@ -15,7 +15,11 @@ namespace BOOSTER.Data
         public static SQLiteConnection database = GetConnection();
         public SQLHelper()
         {
-            database = GetConnection();
+            lock (locker)
+            {
+                database.Close();
+                database = GetConnection();
+            }
         }
 
 
@@ -82,19 +86,23 @@ namespace BOOSTER.Data
 
         public static async Task<bool> UpdatePassword(string username, string newPass, string salt)
         {
-            database = GetConnection();
-            try
+            lock (locker)
             {
-                var toUpdatePerson = database.Table<Users>().Where(x => x.Username == username).FirstOrDefault();
-                toUpdatePerson.Username = username;
-                toUpdatePerson.Password = SecurePasswordHasher.Hash(newPass, salt);
-                toUpdatePerson.Salt = salt;
-                database.Update(toUpdatePerson);
-                return true;
-            }
-            catch (Exception)
-            {
-                return false;
+                database.Close();
+                database = GetConnection();
+                try
+                {
+                    var toUpdatePerson = database.Table<Users>().Where(x => x.Username == username).FirstOrDefault();
+                    toUpdatePerson.Username = username;
+                    toUpdatePerson.Password = SecurePasswordHasher.Hash(newPass, salt);
+                    toUpdatePerson.Salt = salt;
+                    database.Update(toUpdatePerson);
+                    return true;
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
             }
         }
 

@@ -21,7 +21,7 @@ namespace BOOSTER.Data
                 random.GetNonZeroBytes(salt);
             }
 
-            return Encoding.Default.GetString(salt);
+            return Convert.ToBase64String(salt);
 
         }
 

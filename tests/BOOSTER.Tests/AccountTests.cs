@@ -1,3 +1,4 @@
+using System.Text;
 using System.Threading.Tasks;
 using BOOSTER.Data;
 using BOOSTER.Views;
@@ -16,6 +17,8 @@ namespace BOOSTER.Tests
             var user = await SQLHelper.GetUser("offline");
             Assert.NotEqual("Abcdef1!", user.Password);
             Assert.True(SecurePasswordHasher.Verify("Abcdef1!", user.Password, user.Salt));
+            // No character of the salt is lost when the hash encodes it.
+            Assert.Equal(user.Salt, Encoding.ASCII.GetString(Encoding.ASCII.GetBytes(user.Salt)));
             Assert.Null(await FirebaseHelper.GetUser("offline"));
 
             Start(NetworkAccess.Internet);

@@ -50,7 +50,7 @@ namespace BOOSTER
                     if (!string.IsNullOrEmpty(Reg_Password1.Text) && !string.IsNullOrEmpty(Reg_Password2.Text))
                     {
                         //CHECK IF PASSWORD IS 8 TO 15 CHARACTERS WITH LOWERCASE, UPPERCASE, DIGIT AND SPECIAL CHARACTER
-                        if (isValidPassword(Reg_Password1.Text) == true)
+                        if (isValidPassword(Reg_Password1.Text))
                         {
                             //CHECK IF PASSWORDS MATCH
                             if (Reg_Password1.Text == Reg_Password2.Text)
@@ -60,8 +60,7 @@ namespace BOOSTER
                                 // The same salt is stored with the hash, so sign-in can re-hash
                                 // the typed password with it.
                                 string Salt = SecurePasswordHasher.GetSalt();
-                                string hashedPass;
-                                hashedPass = SecurePasswordHasher.Hash(Reg_Password1.Text, Salt);
+                                string hashedPass = SecurePasswordHasher.Hash(Reg_Password1.Text, Salt);
 
                                 //CHECK IF NETWORK IS CONNECTED
                                 if (CurrentNetworkStatus == NetworkAccess.Internet)
@@ -86,7 +85,6 @@ namespace BOOSTER
                             else
                             {
                                 await DisplayAlert("Registration", "Registrtion Fail .. Passwords do not match ", "OK"); //display failure msg
-                                Reg_Username.Text = Reg_Username.Text;
                                 Reg_Password1.Focus();
                                
                             }
@@ -94,7 +92,6 @@ namespace BOOSTER
                         else
                         {
                             await DisplayAlert("Registration", "Registrtion Fail .. Password must contain 1 Lowercase, 1 Uppercase, 1 numerical and one special character ", "OK"); //display failure msg
-                            Reg_Username.Text = Reg_Username.Text;
                             Reg_Password1.Focus();
 
                         }
@@ -103,7 +100,6 @@ namespace BOOSTER
                     else
                     {
                         await DisplayAlert("Registration", "Registrtion Fail .. Passwords must be entered ", "OK"); //display failure msg
-                        Reg_Username.Text = Reg_Username.Text;
                         Reg_Password1.Focus();
                     }
                 }

@@ -40,12 +40,12 @@ namespace BOOSTER.Views
                         // The lookup source follows the network status captured at construction,
                         // not the live connection, so a page opened offline always reads the local
                         // copy.
-                        user = await FirebaseHelper.GetUser(Username.Text) as Users;
+                        user = await FirebaseHelper.GetUser(Username.Text);
 
                         break;
 
                     default:
-                        user = await SQLHelper.GetUser(Username.Text) as Users;
+                        user = await SQLHelper.GetUser(Username.Text);
 
                         break;
                 }
@@ -85,9 +85,6 @@ namespace BOOSTER.Views
                             else//something failed alert user
                             {
                                 await DisplayAlert("Failure", "Passwords dont match, update failed", "OK");
-
-                                //Refill username field
-                                Username.Text = Username.Text;
                                 resetPasswordFields();
 
                             }
@@ -95,9 +92,6 @@ namespace BOOSTER.Views
                         else//something failed alert user
                         {
                             await DisplayAlert("Failure", "Password update failed", "OK");
-
-                            //Refill username field
-                            Username.Text = Username.Text;
                             resetPasswordFields();
                         }
                     }

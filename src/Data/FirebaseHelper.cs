@@ -93,8 +93,7 @@ namespace BOOSTER.Data
             try
             {
            
-                var UserTime = (DateTime.Now);
-                var UserTimeFormatted = UserTime.ToString("g", CultureInfo.CreateSpecificCulture("fr-BE"));
+                var UserTimeFormatted = DateTime.Now.ToString("g", CultureInfo.CreateSpecificCulture("fr-BE"));
 
                 await firebase
                 .Child("Scores")

@@ -113,8 +113,7 @@ namespace BOOSTER.Data
                 try
                 {
                     // create timestamp of session
-                    var UserTime = (DateTime.Now);
-                    var UserTimeFormatted = UserTime.ToString("g", CultureInfo.CreateSpecificCulture("fr-BE"));
+                    var UserTimeFormatted = DateTime.Now.ToString("g", CultureInfo.CreateSpecificCulture("fr-BE"));
 
                     var newScores = new SQLScores
                     {

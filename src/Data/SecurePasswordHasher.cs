@@ -30,12 +30,12 @@ namespace BOOSTER.Data
             // Combine the two strings together
             string saltAndPwd = salt + password;
             // Convert the combined string to a byte array                
-            byte[] buffer2 = Encoding.ASCII.GetBytes(saltAndPwd);
+            byte[] saltAndPwdBytes = Encoding.ASCII.GetBytes(saltAndPwd);
             //Create a new instance of an object that implements the SHA256 algorithm               
             using (SHA256 sha256 = SHA256.Create())
             {
                 //Compute the salted password hash and return the value                
-                byte[] hash = sha256.ComputeHash(buffer2);
+                byte[] hash = sha256.ComputeHash(saltAndPwdBytes);
                 return Convert.ToBase64String(hash);
             }
         }

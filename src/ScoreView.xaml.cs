@@ -31,12 +31,12 @@ namespace BOOSTER
         {
             // The picker stays hidden and disabled until this button is pressed. Focus opens its
             // selection dialog.
-            picker1.IsEnabled = true;
-            picker1.IsVisible = true;
-            picker1.Focus();
+            datePicker.IsEnabled = true;
+            datePicker.IsVisible = true;
+            datePicker.Focus();
         }
 
-        public void OnPicker1SelectedIndexChanged(object sender, EventArgs e)
+        public void OnDatePickerSelectedIndexChanged(object sender, EventArgs e)
         {
             // SelectedItem is null when the selection is cleared, for example if ItemsSource is
             // replaced. ToString would then throw.
@@ -72,7 +72,7 @@ namespace BOOSTER
                     this.List.Add(session.DTime);
                 }
 
-                picker1.ItemsSource = this.List;
+                datePicker.ItemsSource = this.List;
             }
             else
             {
@@ -84,7 +84,7 @@ namespace BOOSTER
                     this.List.Add(session.DTime);
                 }
 
-                picker1.ItemsSource = this.List;
+                datePicker.ItemsSource = this.List;
             }
         }
         public async void GetAllScoresFromDate(string username,string date)

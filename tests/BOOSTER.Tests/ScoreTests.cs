@@ -37,7 +37,7 @@ namespace BOOSTER.Tests
             Back();
             Click("View Scores");
             Click("Select Date");
-            var picker = View<Picker>("picker1");
+            var picker = View<Picker>("datePicker");
             Assert.True(picker.IsVisible);
             Assert.Single(picker.Items);
             picker.SelectedIndex = 0;

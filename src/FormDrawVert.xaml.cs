@@ -27,7 +27,7 @@ namespace BOOSTER
         {
             PlotModel DrawModel = new PlotModel { Title = "Draw Arm", TitleFontSize = 16, TextColor = OxyColor.FromRgb(122, 122, 122) };
             PlotModel BowModel = new PlotModel { Title = "Bow Arm", TitleFontSize = 16, TextColor = OxyColor.FromRgb(122, 122, 122) };
-            PlotModel HearRateModel = new PlotModel { Title = "Heart Rate", TitleFontSize = 16, TextColor = OxyColor.FromRgb(122, 122, 122) };
+            PlotModel HeartRateModel = new PlotModel { Title = "Heart Rate", TitleFontSize = 16, TextColor = OxyColor.FromRgb(122, 122, 122) };
 
             var drawline = new LineSeries { MarkerType = MarkerType.None, StrokeThickness = .25, MarkerFill = OxyColors.Red, MarkerStroke = OxyColors.Red, TextColor = OxyColor.FromRgb(100, 100, 100) };
             drawline.Points.Add(new DataPoint(0, 120));
@@ -50,27 +50,27 @@ namespace BOOSTER
             hrline.Points.Add(new DataPoint(6, 70));
             hrline.Points.Add(new DataPoint(8, 75));
             
-            double DownBoundTop = 0; //XAxis
-            double DownBoundBot = 137.5; //Y
+            double DownBoundX = 0;
+            double DownBoundY = 137.5;
 
-            double UpBoundTop = 0; //Xaxis
-            double UpBoundBot = 127.5; //y
+            double UpBoundX = 0;
+            double UpBoundY = 127.5;
 
-            double VertOneTop = 0; //Xaxis
-            double VertOneBot = 130;
+            double VertOneX = 0;
+            double VertOneY = 130;
 
-            double VertTwoTop = 0;
-            double VertTwoBot = 115;
+            double VertTwoX = 0;
+            double VertTwoY = 115;
 
-            var D = new LineAnnotation { StrokeThickness = 1, Color = OxyColors.Green, Type = LineAnnotationType.Horizontal, X = DownBoundTop, Y = DownBoundBot };
-            var U = new LineAnnotation { StrokeThickness = 1, Color = OxyColors.Green, Type = LineAnnotationType.Horizontal, X = UpBoundTop, Y = UpBoundBot };
-            var Default1 = new LineAnnotation { StrokeThickness = 1, Color = OxyColors.Green, Type = LineAnnotationType.Horizontal, X = VertOneTop, Y = VertOneBot };
-            var Default2 = new LineAnnotation { StrokeThickness = 1, Color = OxyColors.Green, Type = LineAnnotationType.Horizontal, X = VertTwoTop, Y = VertTwoBot };
+            var DownBound = new LineAnnotation { StrokeThickness = 1, Color = OxyColors.Green, Type = LineAnnotationType.Horizontal, X = DownBoundX, Y = DownBoundY };
+            var UpBound = new LineAnnotation { StrokeThickness = 1, Color = OxyColors.Green, Type = LineAnnotationType.Horizontal, X = UpBoundX, Y = UpBoundY };
+            var VertOne = new LineAnnotation { StrokeThickness = 1, Color = OxyColors.Green, Type = LineAnnotationType.Horizontal, X = VertOneX, Y = VertOneY };
+            var VertTwo = new LineAnnotation { StrokeThickness = 1, Color = OxyColors.Green, Type = LineAnnotationType.Horizontal, X = VertTwoX, Y = VertTwoY };
 
-            DrawModel.Annotations.Add(D);
-            DrawModel.Annotations.Add(U);
-            BowModel.Annotations.Add(Default1);
-            BowModel.Annotations.Add(Default2);
+            DrawModel.Annotations.Add(DownBound);
+            DrawModel.Annotations.Add(UpBound);
+            BowModel.Annotations.Add(VertOne);
+            BowModel.Annotations.Add(VertTwo);
 
             DrawModel.Axes.Add(new LinearAxis() { Position = AxisPosition.Left, IsAxisVisible = false });
             DrawModel.Axes.Add(new LinearAxis() { Position = AxisPosition.Bottom, IsAxisVisible = false });
@@ -78,16 +78,16 @@ namespace BOOSTER
             BowModel.Axes.Add(new LinearAxis() { Position = AxisPosition.Left, IsAxisVisible = false });
             BowModel.Axes.Add(new LinearAxis() { Position = AxisPosition.Bottom, IsAxisVisible = false });
 
-            HearRateModel.Axes.Add(new LinearAxis() { Position = AxisPosition.Bottom, IsAxisVisible = false });
+            HeartRateModel.Axes.Add(new LinearAxis() { Position = AxisPosition.Bottom, IsAxisVisible = false });
 
 
             DrawModel.Series.Add(drawline);
             BowModel.Series.Add(bowline);
-            HearRateModel.Series.Add(hrline);
+            HeartRateModel.Series.Add(hrline);
 
-            plotmodel1.Model = DrawModel;
-            plotmodel2.Model = BowModel;
-            plotmodel3.Model = HearRateModel;
+            drawPlot.Model = DrawModel;
+            bowPlot.Model = BowModel;
+            heartRatePlot.Model = HeartRateModel;
         }
     }
 }

@@ -45,9 +45,9 @@ namespace BOOSTER.Tests
             NewUserHome("form");
             Click("Form");
 
-            Assert.Equal("Draw Arm", View<PlotView>("plotmodel1").Model.Title);
-            Assert.Equal("Bow Arm", View<PlotView>("plotmodel2").Model.Title);
-            Assert.Equal("Heart Rate", View<PlotView>("plotmodel3").Model.Title);
+            Assert.Equal("Draw Arm", View<PlotView>("drawPlot").Model.Title);
+            Assert.Equal("Bow Arm", View<PlotView>("bowPlot").Model.Title);
+            Assert.Equal("Heart Rate", View<PlotView>("heartRatePlot").Model.Title);
         }
 
         class Monitor : IBluetoothReader

@@ -6,9 +6,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using BOOSTER.Views;
-#pragma warning disable CS0114
 
-using System.Runtime.CompilerServices;
 using Xamarin.Essentials;
 using BOOSTER.Data;
 using BOOSTER.Models;
